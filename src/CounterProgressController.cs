@@ -69,6 +69,7 @@ public class CounterProgressController : MonoBehaviour
 
     public void resetProgress(Item item) {
         timerOn = false;
+        progress = 0;
         healthBar.value = 0f;
         nextItem = Item.NONE;
         itemWhenFinished = Item.NONE;
