@@ -1,6 +1,10 @@
 // Drives the real scenes that the player builds, through the player's own commands.
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,7 +13,10 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-    protected GameTest()
+    protected GameTest() => Boot();
+
+    /// <summary>A fresh engine at the main menu, as the player starts.</summary>
+    protected static void Boot()
     {
         EngineHost.Reset();
         EngineHost.Echo = false;
@@ -37,4 +44,32 @@ public abstract class GameTest : IDisposable
     protected static StateManager State => Managers<StateManager>();
     protected static Vector3 Chef => GameObject.FindGameObjectWithTag("Chef").transform.position;
     protected static int Sounds(string clip) => EngineHost.Log.Count(l => l == "sound: " + clip);
+}
+
+// Runs the leaderboard server stand-in in the background on a free local port.
+internal static class LeaderboardStandIn
+{
+    static readonly HttpClient Client = new HttpClient();
+
+    internal static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    internal static string Get(string url) => Client.GetStringAsync(url).Result;
+
+    /// <summary>Starts a server and returns its URL once it answers.</summary>
+    internal static string Start()
+    {
+        int port = FreePort();
+        new Thread(() => LeaderboardServer.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
+        string url = "http://localhost:" + port;
+        for (int i = 0; ; i++)
+            try { Get(url + "/list"); return url; }
+            catch when (i < 50) { Thread.Sleep(100); }
+    }
 }
