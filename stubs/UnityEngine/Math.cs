@@ -42,7 +42,8 @@ namespace UnityEngine
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", round(x), round(y), round(z));
+        static float round(float v) => (float)Math.Round(v, 2) + 0f;
     }
 
     public struct Quaternion
