@@ -6,7 +6,6 @@ using Xunit;
 public class CookingTests : GameTest
 {
     static readonly string[] Apps = { "Counter", "Knife", "Oven", "Fryer" }, Food = { "Hotdogs", "Bread", "Lettuce", "Tomato", "Potatoes" };
-    bool onFood;
     int at;
 
     // Buys each item at the phone and puts it on the next counter from Counter0 (the oven on the
@@ -19,11 +18,7 @@ public class CookingTests : GameTest
         foreach (string item in items)
         {
             bool food = !Apps.Contains(item);
-            Play("Space");
-            if (food != onFood) Play("RightArrow");
-            onFood = food;
-            for (int i = Array.IndexOf(food ? Food : Apps, item); i > 0; i--) Play("DownArrow");
-            Play("Space");
+            Buy(food, Array.IndexOf(food ? Food : Apps, item) + 1);
             if (item == "Oven") Play("LeftShift UpArrow", "Space", "LeftShift DownArrow");
             else { Go(next++); Play("Space"); Go(0); Play("DownArrow", "LeftArrow"); }
         }

@@ -37,6 +37,36 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the game from the main menu.</summary>
     protected static void StartGame() => Play("click StartButton");
 
+    // Arrow moves by letter: L, R, U, D.
+    protected static void Walk(string path)
+    {
+        foreach (char c in path) Play(c == 'L' ? "LeftArrow" : c == 'R' ? "RightArrow" : c == 'U' ? "UpArrow" : "DownArrow");
+    }
+
+    // At the phone: open the shop, pick the tab and row, buy.
+    protected static void Buy(bool food, int row)
+    {
+        Play("Space");
+        if (ColorOf("FoodTab").Equals(Color.yellow) != food) Play("RightArrow");
+        for (int i = 1; i < row; i++) Play("DownArrow");
+        Play("Space");
+    }
+
+    // From the phone: oven placed at (-4,-4), hot dog crate on Counter0, bread crate bought and held at (-2,2) facing Counter1.
+    protected static void HotdogKitchen()
+    {
+        Buy(false, 3);
+        Walk("D");
+        Play("Space");
+        Walk("UL");
+        Buy(true, 1);
+        Walk("U");
+        Play("Space");
+        Walk("DL");
+        Buy(true, 2);
+        Walk("URU");
+    }
+
     protected static string Text(string objectName) => EngineHost.Find(objectName)?.GetComponent<Text>().text;
     protected static Color ColorOf(string objectName) => EngineHost.Find(objectName).GetComponent<Text>().color;
     protected static bool Shown(string objectName) => EngineHost.Find(objectName) != null;

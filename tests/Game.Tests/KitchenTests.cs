@@ -5,36 +5,6 @@ using Xunit;
 
 public class KitchenTests : GameTest
 {
-    // Arrow moves by letter: L, R, U, D.
-    static void Walk(string path)
-    {
-        foreach (char c in path) Play(c == 'L' ? "LeftArrow" : c == 'R' ? "RightArrow" : c == 'U' ? "UpArrow" : "DownArrow");
-    }
-
-    // At the phone: open the shop, pick the tab and row, buy.
-    static void Buy(bool food, int row)
-    {
-        Play("Space");
-        if (ColorOf("FoodTab").Equals(Color.yellow) != food) Play("RightArrow");
-        for (int i = 1; i < row; i++) Play("DownArrow");
-        Play("Space");
-    }
-
-    // From the phone: oven placed at (-4,-4), hot dog crate on Counter0, bread crate bought and held at (-2,2) facing Counter1.
-    static void HotdogKitchen()
-    {
-        Buy(false, 3);
-        Walk("D");
-        Play("Space");
-        Walk("UL");
-        Buy(true, 1);
-        Walk("U");
-        Play("Space");
-        Walk("DL");
-        Buy(true, 2);
-        Walk("URU");
-    }
-
     static void Near(float x, float z, Vector3 p) => Assert.True((p - new Vector3(x, 0, z)).magnitude < 0.1f, p.ToString());
     static GameObject At(string tag, float x, float z) =>
         GameObject.FindGameObjectsWithTag(tag).FirstOrDefault(g => (g.transform.position - new Vector3(x, 0, z)).magnitude < 0.5f);

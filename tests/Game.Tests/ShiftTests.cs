@@ -9,9 +9,9 @@ public class ShiftTests : GameTest
     static void BuyHotdogKitchen()
     {
         StartGame();
-        Play("LeftArrow", "LeftArrow", "Space", "DownArrow", "DownArrow", "Space", "DownArrow", "Space",
-             "UpArrow", "LeftArrow", "Space", "RightArrow", "Space", "UpArrow", "Space",
-             "DownArrow", "LeftArrow", "Space", "DownArrow", "Space", "UpArrow", "RightArrow", "UpArrow", "Space");
+        Walk("LL");
+        HotdogKitchen();
+        Play("Space");
     }
 
     static GameObject Customer(int id) => Managers<CustomerManager>().getControllerFromIdNumber(id)?.gameObject;
