@@ -13,10 +13,10 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, LeftShift,
+        None, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow, LeftShift,
         A, D, E, R, S, W,
         JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-        JoystickButton5, JoystickButton6, JoystickButton7,
+        JoystickButton7,
     }
 
     public static class Input
