@@ -77,6 +77,8 @@ public class DeepFryerController : MonoBehaviour
     }
 
     public void resetOven() {
+        StopAllCoroutines();
+        blinkingImage.stopBlinking();
         timerOn = false;
         currentTimer = 0;
         totalTime = 0;
@@ -99,7 +101,7 @@ public class DeepFryerController : MonoBehaviour
 
     /// <summary>
     /// Puts the fryer into the DONE state and starts the burn countdown, which only
-    /// removeCookedFood stops.
+    /// removeCookedFood and resetOven stop.
     /// </summary>
     void finishTimer() {
         healthBar.value = 0;

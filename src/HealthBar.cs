@@ -115,6 +115,15 @@ public class HealthBar : MonoBehaviour
     }
 
 
+    // frees the runtime mesh, which is not freed with the component
+    private void OnDestroy()
+    {
+        if(barMesh)
+        {
+            DestroyImmediate(barMesh);
+        }
+    }
+
     // used to draw a wireframe bounding box
     private void OnDrawGizmosSelected()
     {

@@ -75,12 +75,13 @@ public class MusicManager : MonoBehaviour
         int randomSelection = 0;
         // Redraws until the index differs from the last one, with Range's exclusive upper bound
         // giving 0 to Count-1. With three songs and lastSong 1, draws repeat until 0 or 2. Because
-        // lastSong starts at 0, the first pick also skips index 0.
-        while (randomSelection == lastSong)
+        // lastSong starts at 0, the first pick also skips index 0. A single song is picked again;
+        // with no songs there is nothing to play.
+        while (songs.Count > 1 && randomSelection == lastSong)
         {
             randomSelection = UnityEngine.Random.Range(0, songs.Count);
         }
         lastSong = randomSelection;
-        currentSong = songs[randomSelection];
+        currentSong = songs.Count > 0 ? songs[randomSelection] : null;
     }
 }

@@ -104,9 +104,10 @@ public class OptionInputController : MonoBehaviour
 
             if (Input.GetKeyDown(KeyCode.JoystickButton1))
             {
-                // The second joystick button acts as back: it jumps to the exit entry and closes
-                // the panel, leaving currentSelection at 2.
+                // The second joystick button acts as back: it jumps to the exit entry, highlights it
+                // and closes the panel, leaving currentSelection at 2.
                 currentSelection = 2;
+                setSelectedText();
                 makeSelection();
             }
 

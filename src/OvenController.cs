@@ -90,6 +90,8 @@ public class OvenController : MonoBehaviour {
 
 
     public void resetOven() {
+        StopAllCoroutines();
+        blinkingImage.stopBlinking();
         timerOn = false;
         currentTimer = 0f;
         totalTime = 0f;

@@ -210,7 +210,7 @@ public class PlayerController : MonoBehaviour {
                 Vector3 newPos = chef.transform.position - Vector3.right;
                 chef.transform.position = newPos;
             } else if (stateManager.currentFacingDirection == Vector3.right) {
-                Vector3 newPos = chef.transform.position + Vector3.left;
+                Vector3 newPos = chef.transform.position + Vector3.right;
                 chef.transform.position = newPos;
             }
         }
@@ -218,7 +218,7 @@ public class PlayerController : MonoBehaviour {
         if (chef.transform.position.z % 2 != 0) {
             // adjust position towards direction
             if (stateManager.currentFacingDirection == Vector3.forward) {
-                Vector3 newPos = chef.transform.position + Vector3.back;
+                Vector3 newPos = chef.transform.position + Vector3.forward;
                 chef.transform.position = newPos;
             } else if (stateManager.currentFacingDirection == Vector3.back) {
                 Vector3 newPos = chef.transform.position - Vector3.forward;

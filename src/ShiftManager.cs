@@ -1,7 +1,8 @@
 /*
  * Runs the shift cycle. startShift, guarded by shiftInProgress, starts customer spawning and the
  * UI timer and launches a coroutine that calls endShift and then StateManager.dayPassed after
- * shiftLength seconds. endShift stops spawning, tells CustomerManager the shift is ending, stops
+ * shiftLength seconds; ending the shift early through toggleShift stops that coroutine and passes
+ * the day at once. endShift stops spawning, tells CustomerManager the shift is ending, stops
  * the timer and starts EventManager's new day, but shiftInProgress stays true until
  * noMoreCustomers clears it and resets food, appliances and the hat item.
  */
@@ -22,6 +23,7 @@ public class ShiftManager : MonoBehaviour
     private ItemManager itemManager;
     private UiManager uiManager;
     private EventManager eventManager;
+    private Coroutine dayTimer;
 
     void Awake()
     {
@@ -42,6 +44,12 @@ public class ShiftManager : MonoBehaviour
         else
         {
             endShift();
+            if (dayTimer != null)
+            {
+                StopCoroutine(dayTimer);
+                dayTimer = null;
+                stateManager.dayPassed();
+            }
         }
     }
 
@@ -55,7 +63,7 @@ public class ShiftManager : MonoBehaviour
             //start the timer on the ui
             uiManager.startTimer();
             //setup the end of the shift
-            StartCoroutine(startDayTimer());
+            dayTimer = StartCoroutine(startDayTimer());
         }
 
     }
@@ -63,6 +71,7 @@ public class ShiftManager : MonoBehaviour
     IEnumerator startDayTimer()
     {
         yield return new WaitForSeconds(stateManager.shiftLength);
+        dayTimer = null;
         endShift();
         stateManager.dayPassed();
     }

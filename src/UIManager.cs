@@ -136,12 +136,12 @@ public class UiManager : MonoBehaviour
   {
     string seconds;
 
-    if (secondsCount < 10)
-      seconds = "0" + Mathf.FloorToInt(secondsCount);
+    if (secondsCount % 60 < 10)
+      seconds = "0" + Mathf.FloorToInt(secondsCount % 60);
     else
-      seconds = Mathf.FloorToInt(secondsCount).ToString();
+      seconds = Mathf.FloorToInt(secondsCount % 60).ToString();
 
-    return minutesCount + ":" + seconds;
+    return minutesCount + Mathf.FloorToInt(secondsCount / 60) + ":" + seconds;
   }
 
 

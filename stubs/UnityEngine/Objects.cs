@@ -23,6 +23,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object obj) { if (obj != null) EngineHost.destroyLater(obj); }
+        // At once; the scripts pass it only assets such as meshes.
+        public static void DestroyImmediate(Object obj) { if (obj != null) obj.destroyed = true; }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target as Component)?.gameObject;
@@ -132,6 +134,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.startCoroutine(this, routine);
         public void StopAllCoroutines() { EngineHost.routines.RemoveAll(r => r.owner == this); }
+        public void StopCoroutine(Coroutine routine) { EngineHost.routines.RemoveAll(r => r.handle == routine); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             EngineHost.invokes.Add(new EngineHost.Invoke { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
         public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }

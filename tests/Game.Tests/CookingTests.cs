@@ -137,6 +137,24 @@ public class CookingTests : GameTest
     }
 
     [Fact]
+    public void KitchenResetStopsTheFryersBurnWait()
+    {
+        Kitchen("Knife", "Potatoes", "Fryer");
+        State.fryerTime = 40;
+        // The shift ends at once; its customer leaves at 60 s, while the fries wait to burn.
+        Play("Return");
+        Chop();
+        Go(2);
+        Play("Space", "wait 55");
+        Assert.Equal("Press enter when ready", Text("TimeText"));
+        Play("Return");
+        Chop();
+        Go(2);
+        Play("Space", "wait 41", "Space");
+        Assert.Equal(Item.FRENCH_FRIES, Hat);
+    }
+
+    [Fact]
     public void SoundEffectsPlayOnActionsAndAreSilentWhenOff()
     {
         Kitchen("Oven", "Hotdogs", "Bread");

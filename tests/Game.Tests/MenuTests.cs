@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -132,6 +133,11 @@ public class MenuTests : GameTest
         Assert.Equal(5, songs.Count);
         for (int i = 1; i < songs.Count; i++) Assert.NotEqual(songs[i - 1], songs[i]);
         Assert.Equal(3, songs.Distinct().Count());
+        // A single song plays again and again (the draw does not wait for a different one).
+        MusicManager music = EngineHost.Find("Music").GetComponent<MusicManager>();
+        music.songs = music.songs.GetRange(0, 1);
+        Assert.True(Task.Run(() => Play("wait 61")).Wait(TimeSpan.FromSeconds(30)));
+        Assert.Equal(new[] { "sound: Song1", "sound: Song1" }, Songs().Skip(5));
     }
 
     [Fact]

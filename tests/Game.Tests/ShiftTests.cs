@@ -45,6 +45,18 @@ public class ShiftTests : GameTest
         Assert.Equal("Press enter when ready", Text("TimeText"));
     }
 
+    // Ending a shift early passes the day then; its timer no longer ends the next shift.
+    [Fact]
+    public void EndingAShiftEarlyStopsItsDayTimer()
+    {
+        StartGame();
+        Play("Return", "wait 5", "Return");
+        Assert.Equal(2, State.currentScore);
+        Play("wait 60", "Return", "wait 60");
+        Assert.Equal("4:00 pm", Text("TimeText"));
+        Assert.Equal(2, State.currentScore);
+    }
+
     [Fact]
     public void ServingPaysOrCostsAndCustomersLeave()
     {
