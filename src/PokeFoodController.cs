@@ -31,7 +31,7 @@ public class PokeFoodController : MonoBehaviour {
 
         while (true) {
 
-            Item randomItem = (Item)Random.Range(0, 77);
+            Item randomItem = (Item)Random.Range(0, (int)Item.Max);
             GameObject item = prefabManager.getPrefabFromItem(randomItem);
             if (item.CompareTag("Food")) {
                 meshFilter.mesh = item.GetComponent<MeshFilter>().sharedMesh;
