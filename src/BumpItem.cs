@@ -15,13 +15,11 @@ public class BumpItem : MonoBehaviour
     void bump() {
         gameObject.transform.position = new Vector3(Mathf.RoundToInt(transform.position.x), Mathf.RoundToInt(transform.position.y), Mathf.RoundToInt(transform.position.z));
         if(transform.position.x % 2 != 0f) {
-            Vector3 temp = transform.position - Vector3.right;
-            transform.position = temp;
+            transform.position = transform.position - Vector3.right;
         }
         if(transform.position.z % 2 != 0f) {
             // Subtracting Vector3.back adds one, so (3, 0, 5) becomes (2, 0, 6).
-            Vector3 temp = transform.position - Vector3.back;
-            transform.position = temp;
+            transform.position = transform.position - Vector3.back;
         }
     }
 

@@ -207,22 +207,18 @@ public class PlayerController : MonoBehaviour {
         if (chef.transform.position.x % 2 != 0) {
             // adjust position towards direction
             if (stateManager.currentFacingDirection == Vector3.left) {
-                Vector3 newPos = chef.transform.position - Vector3.right;
-                chef.transform.position = newPos;
+                chef.transform.position = chef.transform.position - Vector3.right;
             } else if (stateManager.currentFacingDirection == Vector3.right) {
-                Vector3 newPos = chef.transform.position + Vector3.right;
-                chef.transform.position = newPos;
+                chef.transform.position = chef.transform.position + Vector3.right;
             }
         }
 
         if (chef.transform.position.z % 2 != 0) {
             // adjust position towards direction
             if (stateManager.currentFacingDirection == Vector3.forward) {
-                Vector3 newPos = chef.transform.position + Vector3.forward;
-                chef.transform.position = newPos;
+                chef.transform.position = chef.transform.position + Vector3.forward;
             } else if (stateManager.currentFacingDirection == Vector3.back) {
-                Vector3 newPos = chef.transform.position - Vector3.forward;
-                chef.transform.position = newPos;
+                chef.transform.position = chef.transform.position - Vector3.forward;
             }
         }
     }

@@ -30,8 +30,7 @@ public class PlayerManager : MonoBehaviour {
     public CounterController getFacingCounterController() {
         RaycastHit hit;
         if (Physics.Raycast(chef.transform.position, transform.TransformDirection(stateManager.currentFacingDirection), out hit, 2.0f) && hit.transform.CompareTag("counter")) {
-            CounterController counterController = hit.transform.GetComponent<CounterController>();
-            return counterController;
+            return hit.transform.GetComponent<CounterController>();
         } else {
             return null;
         }
@@ -40,8 +39,7 @@ public class PlayerManager : MonoBehaviour {
     public OrderCounterController getFacingOrderCounterController() {
         RaycastHit hit;
         if (Physics.Raycast(chef.transform.position, transform.TransformDirection(stateManager.currentFacingDirection), out hit, 2.0f) && hit.transform.CompareTag("OrderCounter")) {
-            OrderCounterController orderCounterController = hit.transform.GetComponent<OrderCounterController>();
-            return orderCounterController;
+            return hit.transform.GetComponent<OrderCounterController>();
         } else {
             return null;
         }
@@ -50,8 +48,7 @@ public class PlayerManager : MonoBehaviour {
     public OvenController getFacingOvenController() {
         RaycastHit hit;
         if (Physics.Raycast(chef.transform.position, transform.TransformDirection(stateManager.currentFacingDirection), out hit, 2.0f) && hit.transform.CompareTag("Oven")) {
-            OvenController oven = hit.transform.GetComponent<OvenController>();
-            return oven;
+            return hit.transform.GetComponent<OvenController>();
         } else {
             return null;
         }
